@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using TELROLIX.Data;
 using TELROLIX.XR;
+using SaveManager = TELROLIX.Data.SaveManager;
 
 /// <summary>
 /// Game-over panel for both modes: fills task rows, records high scores, advances the player level
