@@ -40,6 +40,7 @@ public static class GameScene
         gc.scoreText = Kit.NewText("ScoreText", hud.transform, "0");
         gc.gemsText = Kit.NewText("GemsText", hud.transform, "0");
         gc.timeText = Kit.NewText("TimeText", hud.transform, "");
+        gc.timeText.gameObject.SetActive(mode == GameMode.timeattack);
         gc.powerupSource = Kit.Add<AudioSource>("PowerupSound", gc.transform);
         gc.gameObject.AddComponent<Objectives>().objectives = Levels();
         gc.gameObject.AddComponent<InGameObjectives>();
@@ -54,7 +55,7 @@ public static class GameScene
         GameObject player = Kit.Obj("Player", null, new Vector3(0, 0.8f, 5));
         player.tag = "Player";
         player.AddComponent<Rigidbody>();
-        Box(player, new Vector3(0, 0, 0), new Vector3(0.5f, 0.5f, 0.5f));
+        Box(player, Vector3.zero, new Vector3(0.5f, 0.5f, 0.5f));
         PlayerMovement pm = player.AddComponent<PlayerMovement>();
         GameObject head = Kit.Obj("Head", player.transform, new Vector3(0, 0.5f, 0));
         head.tag = "MainCamera";
@@ -137,12 +138,11 @@ public static class GameScene
         go.firstLaneCoins = firstLaneGems;
         go.statusImage = Kit.NewImage("StatusImage", panel);
         go.statusColor = new[] { new Color(0.9f, 0.2f, 0.2f), new Color(0.2f, 0.8f, 0.3f) };
-        go.statusText = Kit.NewText("StatusText", panel);
+        go.statusText = Kit.NewText("StatusText", panel, "GAME OVER");
         go.levelText = Kit.NewText("LevelText", panel);
         go.gemsText = Kit.NewText("FinalGemsText", panel);
         go.highscoreText = Kit.NewText("HighscoreText", panel);
         go.scoreText = Kit.NewText("FinalScoreText", panel);
-        go.lifeText = Kit.NewText("LifeText", panel);
 
         go.taskObj = Kit.Obj("Tasks", panel);
         go.taskTexts = new Text[6];
@@ -166,6 +166,7 @@ public static class GameScene
         // Continue is shown by GameOver when a challenge fails with continues left.
         go.continueBtn = Kit.NewButton("ContinueButton", panel);
         go.continueBtn.gameObject.AddComponent<Pulsate>();
+        go.lifeText = Kit.NewText("LifeText", go.continueBtn.transform);
         go.continueBtn.gameObject.SetActive(false);
         Kit.NewButton("ShareButton", panel).gameObject.AddComponent<ShareManager>();
     }

@@ -11,7 +11,7 @@ public class PlankMovement : MonoBehaviour
     void Update()
     {
         if (!PlayerMovement.instance.pauseTime)
-            transform.Translate(Vector3.right * speed * VehicleMovement.SpeedFactor * Time.deltaTime);
+            transform.Translate(Vector3.right * speed * Time.deltaTime);
 
         // The spawner sits 18 units off the middle, so 36 is the far side.
         if (transform.localPosition.x > 36)

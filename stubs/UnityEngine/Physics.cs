@@ -43,8 +43,10 @@ namespace UnityEngine
             HashSet<(Collider, Collider)> before = new HashSet<(Collider, Collider)>(touching);
             List<(Collider, Collider)> old = touching;
             touching = now;
+            // As in the engine, a collider switched off or removed leaves its pairs without an exit.
+            HashSet<Collider> on = new HashSet<Collider>(live);
             foreach (var p in old)
-                if (!seen.Contains(p))
+                if (!seen.Contains(p) && on.Contains(p.Item1) && on.Contains(p.Item2))
                     Send(p, "OnTriggerExit");
             foreach (var p in now)
                 if (!before.Contains(p))
