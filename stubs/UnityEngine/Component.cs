@@ -53,15 +53,11 @@ namespace UnityEngine
             return c;
         }
 
-        public void StopAllCoroutines() { EngineHost.StopCoroutines(this); }
-
         // Calls the named method (private too) after the delay in scaled time, even on an inactive object.
         public void Invoke(string methodName, float time)
         {
             EngineHost.invokes.Add(new EngineHost.Invocation { target = this, method = methodName, due = Time.timeExact + time });
         }
 
-        public void CancelInvoke() { EngineHost.invokes.RemoveAll(i => i.target == this); }
-        public void CancelInvoke(string methodName) { EngineHost.invokes.RemoveAll(i => i.target == this && i.method == methodName); }
     }
 }

@@ -15,9 +15,6 @@ namespace UnityEngine
             Input.mouseHeld = held;
         }
 
-        // Touches for the next frame only.
-        public static void SetTouches(params Touch[] touches) { Input.touchList = touches; }
-
         public static void SetAxis(string name, float value) { Input.axes[name] = value; }
         public static void SetAcceleration(Vector3 a) { Input.accel = a; }
         public static void SetCompassRawVector(Vector3 v) { Input.compassState.raw = v; }
