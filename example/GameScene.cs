@@ -27,11 +27,7 @@ public static class GameScene
 
     public static void Build(GameMode mode)
     {
-        Kit.Add<TELROLIX.XR.SaveManager>("SaveManager").gameObject.AddComponent<TELROLIX.Data.SaveManager>();
-        GameObject services = Kit.Obj("Services");
-        services.AddComponent<Analytics>();
-        services.AddComponent<Leaderboard>();
-        services.AddComponent<AdManager>();
+        Scenes.Common();
 
         // Rules and HUD
         GameObject hud = Kit.Obj("HUD");
@@ -48,8 +44,6 @@ public static class GameScene
         Kit.NewText("HintText", screenHud.transform, "Swipe or press I J L to hop").gameObject
             .AddComponent<DisableAfterTime>().time = 5;
 
-        FadeManager fade = Kit.Add<FadeManager>("FadeManager");
-        fade.fadeImage = Kit.NewImage("FadeImage", fade.transform);
 
         // Player with head, sounds and character
         GameObject player = Kit.Obj("Player", null, new Vector3(0, 0.8f, 5));
@@ -119,11 +113,6 @@ public static class GameScene
         Prefabs(world);
 
         BuildGameOver(hud, firstLane, firstLaneGems);
-
-        GameObject message = Kit.Obj("Message");
-        DisplayMessage dm = message.AddComponent<DisplayMessage>();
-        dm.infoGo = Kit.Obj("InfoPanel", message.transform);
-        dm.infoTxt = Kit.NewText("InfoText", dm.infoGo.transform);
     }
 
     static void BuildGameOver(GameObject hud, GameObject firstLane, GameObject firstLaneGems)

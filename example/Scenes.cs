@@ -19,7 +19,7 @@ public static class Scenes
 
     // What every scene of the game holds: the saves, the services, the fade and the message pop-up.
     // Returns the scene's canvas.
-    static Transform Common()
+    internal static Transform Common()
     {
         GameObject save = Kit.Obj("SaveManager");
         save.AddComponent<TELROLIX.XR.SaveManager>();

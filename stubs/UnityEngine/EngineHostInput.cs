@@ -30,7 +30,6 @@ namespace UnityEngine
         {
             Input.keysDown.Clear();
             Input.mouseWasHeld = Input.mouseHeld;
-            Input.touchList = new Touch[0];
         }
 
         internal static void ResetPeripherals()

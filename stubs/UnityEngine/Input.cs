@@ -37,7 +37,6 @@ namespace UnityEngine
         internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
         internal static bool mouseHeld, mouseWasHeld;
         internal static Vector3 mouse, accel;
-        internal static Touch[] touchList = new Touch[0];
         internal static Compass compassState = new Compass();
 
         public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
@@ -48,7 +47,8 @@ namespace UnityEngine
         public static bool GetMouseButton(int button) { return button == 0 && mouseHeld; }
         public static Vector3 mousePosition { get { return mouse; } }
 
-        public static Touch[] touches { get { return touchList; } }
+        // No touch screen here: the host swipes with the mouse.
+        public static Touch[] touches { get { return new Touch[0]; } }
         public static Vector3 acceleration { get { return accel; } }
         public static Compass compass { get { return compassState; } }
 
