@@ -1,17 +1,17 @@
 using System;
 using System.Globalization;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
+using UnityEngine.XR;
 
-// One command line of the example: input for the next frames, a UI button or control, or a look at the screen.
+// One command line of the example: input for the next frames, the screen's size, a UI button, or a look at the screen.
 public static class Commands
 {
     // The magnetometer's field with the headset's magnet at rest, and the field while it is pulled.
     public static readonly Vector3 RestField = new Vector3(0, 50, 0), PulledField = new Vector3(0, 400, 0);
 
     const string Usage = "commands: wait SECONDS | key KEYCODE | swipe up|down|left|right | head YAW [PITCH] | "
-        + "axis NAME VALUE | accel X Y Z | magnet | click OBJECT METHOD [ARG..] | set OBJECT FIELD VALUE | show";
+        + "axis NAME VALUE | accel X Y Z | magnet | screen WIDTH HEIGHT | click BUTTON | show";
 
     public static void Execute(string line)
     {
@@ -56,11 +56,11 @@ public static class Commands
                 EngineHost.Frame();
                 EngineHost.SetCompassRawVector(RestField);
                 break;
-            case "click" when n >= 3:
-                Click(w);
+            case "screen" when n == 3:
+                EngineHost.SetScreenSize(int.Parse(w[1]), int.Parse(w[2]));
                 return true;
-            case "set" when n == 4:
-                Set(w);
+            case "click" when n == 2:
+                Click(w[1]);
                 return true;
             case "show" when n == 1:
                 Show();
@@ -93,83 +93,52 @@ public static class Commands
         EngineHost.Frame();
     }
 
-    static GameObject Active(string name)
+    // A press of a shown button that no overlay covers: its onClick, then a frame.
+    static void Click(string name)
     {
         GameObject go = EngineHost.Find(name);
-        if (go == null || !go.activeInHierarchy)
+        Button button = go != null ? go.GetComponent<Button>() : null;
+        if (button == null || !go.activeInHierarchy || (Kit.Overlays.TryGetValue(go, out GameObject overlay) && overlay.activeInHierarchy))
         {
-            Console.WriteLine("no active object " + name);
-            return null;
-        }
-        return go;
-    }
-
-    static object To(string s, Type t)
-    {
-        return t.IsEnum ? Enum.Parse(t, s, true) : Convert.ChangeType(s, t, CultureInfo.InvariantCulture);
-    }
-
-    // A button press: the first component of the object with a public method of that name and argument count.
-    static void Click(string[] w)
-    {
-        GameObject go = Active(w[1]);
-        if (go == null)
-            return;
-        foreach (Component c in go.GetComponents<Component>())
-            foreach (MethodInfo m in c.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance))
-            {
-                ParameterInfo[] ps = m.GetParameters();
-                if (m.Name != w[2] || ps.Length != w.Length - 3)
-                    continue;
-                object[] args = new object[ps.Length];
-                for (int i = 0; i < ps.Length; i++)
-                    args[i] = To(w[i + 3], ps[i].ParameterType);
-                try
-                {
-                    m.Invoke(c, args);
-                }
-                catch (TargetInvocationException e)
-                {
-                    Debug.LogError(e.InnerException.GetType().Name + ": " + e.InnerException.Message);
-                }
-                EngineHost.Frame();
-                return;
-            }
-        Console.WriteLine(w[1] + " has no method " + w[2] + " taking " + (w.Length - 3) + " arguments");
-    }
-
-    // A UI control bound to a field, e.g. a toggle group writing MenuManager.playMode.
-    static void Set(string[] w)
-    {
-        GameObject go = Active(w[1]);
-        if (go == null)
-            return;
-        foreach (Component c in go.GetComponents<Component>())
-        {
-            FieldInfo f = c.GetType().GetField(w[2], BindingFlags.Public | BindingFlags.Instance);
-            if (f == null)
-                continue;
-            f.SetValue(c, To(w[3], f.FieldType));
-            EngineHost.Frame();
+            Console.WriteLine("no active button " + name);
             return;
         }
-        Console.WriteLine(w[1] + " has no field " + w[2]);
+        try
+        {
+            button.onClick.Invoke();
+        }
+        catch (Exception e)
+        {
+            Debug.LogError(e.GetType().Name + ": " + e.Message + " (" + name + ")");
+        }
+        EngineHost.Frame();
     }
 
-    // What the screen would show: the scene, every visible text and where the player is.
+    // What the screen would show: the scene, every visible text, the UI scaler's match, the XR view
+    // and where the player and the XR demo's joystick walker are.
     static void Show()
     {
         Console.WriteLine("scene: " + EngineHost.ActiveSceneIndex + " " + EngineHost.ActiveSceneName);
         foreach (GameObject go in EngineHost.AllObjects())
             if (go.activeInHierarchy)
+            {
                 foreach (Text t in go.GetComponents<Text>())
                     if (t.enabled)
                         Console.WriteLine(go.name + ": " + t.text);
-        GameObject player = GameObject.FindGameObjectWithTag("Player");
-        if (player != null)
-        {
-            Vector3 p = player.transform.position;
-            Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "player: ({0:F2}, {1:F2}, {2:F2})", p.x, p.y, p.z));
-        }
+                CanvasScaler scaler = go.GetComponent<CanvasScaler>();
+                if (scaler != null)
+                    Console.WriteLine("ui scaler match: " + scaler.matchWidthOrHeight.ToString(CultureInfo.InvariantCulture));
+            }
+        Console.WriteLine("xr view: " + (XRSettings.enabled ? "on" : "off"));
+        Position("player", GameObject.FindGameObjectWithTag("Player"));
+        Position("joystick walker", EngineHost.Find("JoystickWalker"));
+    }
+
+    static void Position(string label, GameObject go)
+    {
+        if (go == null)
+            return;
+        Vector3 p = go.transform.position;
+        Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0}: ({1:F2}, {2:F2}, {3:F2})", label, p.x, p.y, p.z));
     }
 }

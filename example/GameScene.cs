@@ -95,7 +95,7 @@ public static class GameScene
         view.nonVRObjects = new[] { screenHud };
         view.vrNvrSprites = new[] { new Sprite { name = "VRIcon" }, new Sprite { name = "GyroIcon" } };
         view.vrGyroBtnImage = view.gameObject.AddComponent<Image>();
-        view.gameObject.AddComponent<Button>();
+        Kit.Bind(view.gameObject, view.OnClickVRGyroButton);
 
         // Start area, scenery and the lanes ahead
         GameObject firstLane = Kit.Obj("FirstLane");
@@ -153,11 +153,14 @@ public static class GameScene
         go.itemUnlockObj.SetActive(false);
 
         // Continue is shown by GameOver when a challenge fails with continues left.
-        go.continueBtn = Kit.NewButton("ContinueButton", panel);
+        go.continueBtn = Kit.NewButton("ContinueButton", panel, go.OnClickContinue);
         go.continueBtn.gameObject.AddComponent<Pulsate>();
         go.lifeText = Kit.NewText("LifeText", go.continueBtn.transform);
         go.continueBtn.gameObject.SetActive(false);
-        Kit.NewButton("ShareButton", panel).gameObject.AddComponent<ShareManager>();
+        Kit.NewButton("MenuButton", panel, go.OnClickMenu);
+        // The message names the player's level, as the panel's LEVEL does.
+        ShareManager share = Kit.Add<ShareManager>("ShareButton", panel);
+        Kit.Bind(share.gameObject, () => share.Share("gameover", TELROLIX.Data.SaveManager.Instance.state.playerLevel));
     }
 
     // Lane, vehicle, plank and pickup templates, kept under an inactive holder so they never wake.

@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 
 // Small helpers the scene builders share: they play the part of the engine's scene files.
@@ -32,10 +34,21 @@ static class Kit
         return Add<Image>(name, parent);
     }
 
-    public static Button NewButton(string name, Transform parent)
+    public static Button NewButton(string name, Transform parent, UnityAction onClick)
     {
-        return Add<Button>(name, parent);
+        return Bind(Obj(name, parent), onClick);
     }
+
+    // A button on the object, its onClick bound to the handler the scene's inspector binds.
+    public static Button Bind(GameObject go, UnityAction onClick)
+    {
+        Button button = go.AddComponent<Button>();
+        button.onClick.AddListener(onClick);
+        return button;
+    }
+
+    // The overlay drawn over each button: while it shows, it takes the touch.
+    public static readonly Dictionary<GameObject, GameObject> Overlays = new Dictionary<GameObject, GameObject>();
 
     // Sets an inspector value, private [SerializeField] fields too.
     public static void Set(object target, string field, object value)

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 using TELROLIX.XR;
 
@@ -39,10 +40,10 @@ public static class Scenes
     }
 
     // A text that is also a button, e.g. "CLAIM".
-    static GameObject Label(string name, Transform parent, string text)
+    static GameObject Label(string name, Transform parent, string text, UnityAction onClick)
     {
         Text t = Kit.NewText(name, parent, text);
-        t.gameObject.AddComponent<Button>();
+        Kit.Bind(t.gameObject, onClick);
         return t.gameObject;
     }
 
@@ -59,7 +60,10 @@ public static class Scenes
         Transform canvas = Common();
         Kit.NewText("SplashText", canvas, "LANE HOP");
         Kit.Add<LoadScene>("LoadScene").sceneNumber = 0;
-        Kit.Add<PlayScene>("PlayScene");
+        PlayScene play = Kit.Add<PlayScene>("PlayScene");
+        Kit.NewButton("MenuSceneButton", canvas, play.MenuScene);
+        Kit.NewButton("GameSceneButton", canvas, play.GameScene);
+        Kit.NewButton("MoreGamesButton", canvas, play.MoreGames);
     }
 
     // Build index 0: play modes and challenges, profile, shop, bonus gems, lives, locks, view switch.
@@ -80,11 +84,17 @@ public static class Scenes
         menu.playModesPanel = Kit.Obj("PlayModesPanel", canvas);
         menu.careerTagText = Kit.NewText("CareerTag", menu.playModesPanel.transform);
         menu.timeAttackTagText = Kit.NewText("TimeAttackTag", menu.playModesPanel.transform);
+        Kit.NewButton("ChallengesMode", menu.playModesPanel.transform, () => menu.playMode = 0);
+        Kit.NewButton("TimeAttackMode", menu.playModesPanel.transform, () => menu.playMode = 1);
+        Kit.NewButton("PlayButton", menu.playModesPanel.transform, menu.OnClickPlay);
         menu.objectivesPanel = Kit.Obj("ObjectivesPanel", canvas);
         menu.titleText = Kit.NewText("TitleText", menu.objectivesPanel.transform);
         menu.levelTaskText = new Text[6];
         for (int i = 0; i < 6; i++)
             menu.levelTaskText[i] = Kit.NewText("Task" + (i + 1), menu.objectivesPanel.transform);
+        Kit.NewButton("ObjectivesPlay", menu.objectivesPanel.transform, menu.OnClickObjectivesPlay);
+        Kit.NewButton("ObjectivesBack", menu.objectivesPanel.transform, menu.OnClickObjectivesBack);
+        Kit.NewButton("LeaderboardButton", canvas, menu.OnClickLeaderboard);
 
         TELROLIX.Data.SetProfileValues profile = Kit.Add<TELROLIX.Data.SetProfileValues>("Profile", canvas);
         profile.gemsText = Kit.NewText("GemsText", profile.transform);
@@ -97,15 +107,22 @@ public static class Scenes
         Kit.Set(life, "timerText", Kit.NewText("TimerText", life.transform));
         Kit.Set(life, "rewardSound", Sound(life.gameObject, "reward"));
 
-        Transform shop = Shop(canvas);
+        CharacterSelection shop = Shop(canvas);
+        Transform s = shop.transform;
+        Label("Character0Select", s, "SELECT", () => shop.SelectCharacter(0));
 
+        // Each lock overlay lies over its item: the booster's upgrade, the character's card.
         LockUnlockItems locks = Kit.Add<LockUnlockItems>("Locks");
-        locks.scoreBoosterLock = Kit.NewText("ScoreBoosterLock", shop, "Unlocks At Level 3").gameObject;
-        locks.gemBoosterLock = Kit.NewText("GemBoosterLock", shop, "Unlocks At Level 6").gameObject;
-        locks.char2Lock = new GameObject[] { Kit.NewText("Character1Lock", shop, "Unlocks At Level 7").gameObject,
-            Label("Character1Select", shop, "SELECT") };
-        locks.char3Lock = new GameObject[] { Kit.NewText("Character2Lock", shop, "Unlocks At Level 9").gameObject,
-            Label("Character2Select", shop, "SELECT") };
+        locks.scoreBoosterLock = Kit.NewText("ScoreBoosterLock", s, "Unlocks At Level 3").gameObject;
+        locks.gemBoosterLock = Kit.NewText("GemBoosterLock", s, "Unlocks At Level 6").gameObject;
+        locks.char2Lock = new GameObject[] { Kit.NewText("Character1Lock", s, "Unlocks At Level 7").gameObject,
+            Label("Character1Select", s, "SELECT", () => shop.SelectCharacter(1)) };
+        locks.char3Lock = new GameObject[] { Kit.NewText("Character2Lock", s, "Unlocks At Level 9").gameObject,
+            Label("Character2Select", s, "SELECT", () => shop.SelectCharacter(2)) };
+        Kit.Overlays[shop.scoreBoosterUpdateButton] = locks.scoreBoosterLock;
+        Kit.Overlays[shop.gemBoosterUpdateButton] = locks.gemBoosterLock;
+        Kit.Overlays[shop.unlockButtons[1]] = locks.char2Lock[0];
+        Kit.Overlays[shop.unlockButtons[2]] = locks.char3Lock[0];
 
         Bonus(canvas);
 
@@ -116,14 +133,17 @@ public static class Scenes
         view.nonVRObjects = new GameObject[] { Kit.NewText("GyroViewText", canvas, "GYRO VIEW").gameObject };
         view.vrNvrSprites = new Sprite[] { new Sprite { name = "VRIcon" }, new Sprite { name = "GyroIcon" } };
         view.vrGyroBtnImage = view.gameObject.AddComponent<Image>();
-        view.gameObject.AddComponent<Button>();
+        Kit.Bind(view.gameObject, view.OnClickVRGyroButton);
 
-        Kit.Add<ShareManager>("ShareManager");
-        Kit.Add<MoreGames>("MoreGames");
+        ShareManager share = Kit.Add<ShareManager>("ShareButton", canvas);
+        Kit.Bind(share.gameObject, () => share.Share("menu", 0));
+        MoreGames more = Kit.Add<MoreGames>("MoreGames");
+        Kit.NewButton("MoreGamesButton", canvas, more.DevPage);
+        Kit.NewButton("AboutButton", canvas, more.About);
     }
 
     // The shop: character unlocks, the common boosters and the two characters' own power-ups.
-    static Transform Shop(Transform canvas)
+    static CharacterSelection Shop(Transform canvas)
     {
         CharacterSelection shop = Kit.Add<CharacterSelection>("Shop", canvas);
         Transform s = shop.transform;
@@ -132,17 +152,17 @@ public static class Scenes
         shop.soundSource = Sound(shop.gameObject, "unlock");
         shop.unlockButtons = new GameObject[3];
         for (int i = 0; i < 3; i++)
-            shop.unlockButtons[i] = Label("UnlockCharacter" + i, s, "UNLOCK 2000");
+            shop.unlockButtons[i] = Label("UnlockCharacter" + i, s, "UNLOCK 2000", shop.OnClickUnlockCharacter);
 
         shop.scoreBoosterUpdateLevText = Kit.NewText("ScoreBoosterLevel", s);
         shop.scoreBoosterUpdateFillImg = Kit.NewImage("ScoreBoosterFill", s);
         shop.scoreBoosterUpdateInfoText = Kit.NewText("ScoreBoosterInfo", s);
-        shop.scoreBoosterUpdateButton = Kit.NewButton("ScoreBoosterUpgrade", s).gameObject;
+        shop.scoreBoosterUpdateButton = Kit.NewButton("ScoreBoosterUpgrade", s, shop.OnClickUpdateScoreBooster).gameObject;
         shop.scoreBoosterUpdateCostText = Kit.NewText("ScoreBoosterCost", shop.scoreBoosterUpdateButton.transform);
         shop.gemBoosterUpdateLevText = Kit.NewText("GemBoosterLevel", s);
         shop.gemBoosterUpdateFillImg = Kit.NewImage("GemBoosterFill", s);
         shop.gemBoosterUpdateInfoText = Kit.NewText("GemBoosterInfo", s);
-        shop.gemBoosterUpdateButton = Kit.NewButton("GemBoosterUpgrade", s).gameObject;
+        shop.gemBoosterUpdateButton = Kit.NewButton("GemBoosterUpgrade", s, shop.OnClickUpdateGemBooster).gameObject;
         shop.gemBoosterUpdateCostText = Kit.NewText("GemBoosterCost", shop.gemBoosterUpdateButton.transform);
 
         // Index 0 (the first character) has no power-up of its own.
@@ -157,10 +177,10 @@ public static class Scenes
             shop.updateLevTexts[i] = Kit.NewText(power[i] + "Level", s);
             shop.updateFillImgs[i] = Kit.NewImage(power[i] + "Fill", s);
             shop.updateInfoTexts[i] = Kit.NewText(power[i] + "Info", s);
-            shop.updateButtons[i] = Kit.NewButton(power[i] + "Upgrade", s).gameObject;
+            shop.updateButtons[i] = Kit.NewButton(power[i] + "Upgrade", s, shop.OnClickUpdateCharPowerUp).gameObject;
             shop.updateCostTexts[i] = Kit.NewText(power[i] + "Cost", shop.updateButtons[i].transform);
         }
-        return s;
+        return shop;
     }
 
     // Bonus gems: six lifetime-stat tracks of five levels each.
@@ -176,6 +196,8 @@ public static class Scenes
         bonus.bonusGemsCount = new int[] { 100, 200, 300, 400, 500 };
 
         string[] track = { "Score", "Gems", "Powerups", "Hops", "Trains", "Hoverboards" };
+        UnityAction[] claim = { bonus.OnClickLifetimeScoreGemClaim, bonus.OnClickGemsCollectedGemClaim, bonus.OnClickPowerupsCollectedGemClaim,
+            bonus.OnClickTotalHopsGemClaim, bonus.OnClickTrainCrossedGemClaim, bonus.OnClickHoverboardCrossedGemClaim };
         bonus.levelTexts = new Text[6];
         bonus.gemsTexts = new Text[6];
         bonus.countTexts = new Text[6];
@@ -188,7 +210,7 @@ public static class Scenes
             bonus.gemsTexts[i] = Kit.NewText("Bonus" + track[i] + "Reward", t);
             bonus.countTexts[i] = Kit.NewText("Bonus" + track[i] + "Count", t);
             bonus.fillImages[i] = Kit.NewImage("Bonus" + track[i] + "Fill", t);
-            bonus.claimButtons[i] = Label("Bonus" + track[i] + "Claim", t, "CLAIM");
+            bonus.claimButtons[i] = Label("Bonus" + track[i] + "Claim", t, "CLAIM", claim[i]);
         }
         bonus.gemsToClaimGo = Kit.NewText("GemsToClaim", canvas, "GEMS TO CLAIM!").gameObject;
     }

@@ -6,12 +6,16 @@ using UnityEngine;
 /// </summary>
 public class PlankMovement : MonoBehaviour
 {
+    // Units per second per speed point: SpawnPlank's 1 to 1.5, a board every 2 to 3 s, leaves 4 units
+    // or more from board to board, so boards 3 long never overlap.
+    const float SpeedFactor = 2f;
+
     public float speed = 1;
 
     void Update()
     {
         if (!PlayerMovement.instance.pauseTime)
-            transform.Translate(Vector3.right * speed * Time.deltaTime);
+            transform.Translate(Vector3.right * speed * SpeedFactor * Time.deltaTime);
 
         // The spawner sits 18 units off the middle, so 36 is the far side.
         if (transform.localPosition.x > 36)

@@ -36,7 +36,7 @@ public class GameTests : Host
         At(0, 5);
         Run("head 0", "key JoystickButton0");
         At(0, 6);
-        Run("click ViewButton OnClickVRGyroButton", "key JoystickButton0", "key L");
+        Run("click ViewButton", "key JoystickButton0", "key L");
         At(1, 6);
         Run("swipe left", "key J");
         At(-1, 6);
@@ -142,8 +142,14 @@ public class GameTests : Host
         x = Player.position.x;
         Run("key L");
         Assert.InRange(Player.position.x - x, 0.9f, 1.2f);
+        // The lane's boards never overlap, nor come so close that the player touches two.
         for (int i = 0; i < 300 && !Dead; i++)
+        {
             Run("wait 0.1");
+            float[] boards = EngineHost.AllObjects().Where(go => go.activeInHierarchy && go.GetComponent<PlankMovement>() != null
+                && go.transform.parent.parent == river.transform).Select(go => go.transform.position.x).OrderBy(b => b).ToArray();
+            Assert.All(boards.Zip(boards.Skip(1)), p => Assert.True(p.Second - p.First > 3.5f));
+        }
         Assert.True(Dead);
         Assert.Null(Player.parent);
         Assert.True(Mathf.Abs(Player.position.x) > 5);
@@ -174,6 +180,8 @@ public class GameTests : Host
         Assert.Contains("[Social] report level 2", Printed);
         Assert.Contains("[Social] report score " + score, Printed);
         Assert.Contains("[Analytics] level_complete", Printed);
+        Run("click ShareButton", "wait 0.1");
+        Assert.Contains("text=Can you Beat Me in Fast-Paced Game? I reached Level 2! Download", Printed);
     }
 
     [Theory]
@@ -217,12 +225,17 @@ public class GameTests : Host
             Assert.Equal(continues > 0 ? "x" + continues : null, Seen("LifeText"));
             Assert.Equal(continues > 0, Shown("ContinueButton"));
             if (continues == 0)
+            {
+                Run("click ContinueButton");
+                Assert.Contains("no active button ContinueButton", Printed);
+                Assert.True(Dead);
                 break;
+            }
             Transform ahead = Lanes()[0];
             Vector3 scale = EngineHost.Find("ContinueButton").transform.localScale;
             Run("wait 0.2");
             Assert.NotEqual(scale, EngineHost.Find("ContinueButton").transform.localScale);
-            Run("click GameOver OnClickContinue");
+            Run("click ContinueButton");
             Assert.Contains("[Ad] rewardedVideo shown: Finished", Printed);
             Assert.False(Dead);
             Assert.False(Shown("GameOverPanel"));
@@ -266,15 +279,15 @@ public class GameTests : Host
     public void BackToMenuThenLeaderboard()
     {
         Load(0);
-        Run("click MenuManager OnClickPlay", "click MenuManager OnClickObjectivesPlay", "wait 1.8");
+        Run("click PlayButton", "click ObjectivesPlay", "wait 1.8");
         Assert.Equal(1, SceneIndex);
         Run("key JoystickButton0", "wait 0.1");
         Put("Car", Player.position);
-        Run("wait 2.1", "click GameOver OnClickMenu", "wait 1");
+        Run("wait 2.1", "click MenuButton", "wait 1");
         Assert.Equal(0, SceneIndex);
         Assert.Equal("4", Seen("LifeText"));
         Assert.Equal("1", Seen("CareerHighScore"));
-        Run("click MenuManager OnClickLeaderboard");
+        Run("click LeaderboardButton");
         Assert.Contains("[Social] leaderboards: level=1 score=1", Printed);
         Assert.Contains("[Analytics] leaderboard", Printed);
     }

@@ -99,5 +99,12 @@ public abstract class Host : IDisposable
     protected static Save State { get { return TELROLIX.Data.SaveManager.Instance.state; } }
     protected static int SceneIndex { get { return EngineHost.ActiveSceneIndex; } }
     protected string Printed { get { return printed.ToString(); } }
+
+    // What `show` prints on the line of that label.
+    protected string Shows(string label)
+    {
+        Run("show");
+        return Printed.Split('\n').Last(l => l.StartsWith(label + ": ")).Substring(label.Length + 2).Trim();
+    }
     protected string Dir { get { return dir; } }
 }

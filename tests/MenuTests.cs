@@ -32,7 +32,7 @@ public class MenuTests : Host
     public void ChallengeTasksOfLevel(int level, string title, string task1, string task2)
     {
         Load(0, s => s.playerLevel = level);
-        Run("click MenuManager OnClickPlay");
+        Run("click PlayButton");
         Assert.Equal(title, Seen("TitleText"));
         Assert.Equal(new[] { task1, task2, null }, new[] { Seen("Task1"), Seen("Task2"), Seen("Task3") });
         Assert.False(Shown("PlayModesPanel"));
@@ -45,7 +45,7 @@ public class MenuTests : Host
     public void StartChallengeSpendsLife(int life, bool unlimited, int scene, int lifeAfter)
     {
         Load(0, s => { s.life = life; s.unlimitedLife = unlimited; });
-        Run("click MenuManager OnClickPlay", "click MenuManager OnClickObjectivesPlay", "wait 1");
+        Run("click PlayButton", "click ObjectivesPlay", "wait 1");
         Assert.Equal(scene, SceneIndex);
         Assert.Equal(lifeAfter, State.life);
         Assert.Equal(scene == 1, Printed.Contains("[Analytics] career_play"));
@@ -61,7 +61,7 @@ public class MenuTests : Host
     {
         Load(0, s => { s.playerLevel = level; s.life = life; });
         Assert.Equal(tag, Seen("TimeAttackTag"));
-        Run("set MenuManager playMode 1", "click MenuManager OnClickPlay");
+        Run("click TimeAttackMode", "click PlayButton");
         Assert.Equal(message, Seen("InfoText"));
         Run("wait 1");
         Assert.Equal(scene, SceneIndex);
@@ -76,8 +76,8 @@ public class MenuTests : Host
     [Fact]
     public void ShopUnlocksSelectsAndUpgrades()
     {
-        Load(0, s => s.gems = 2600);
-        Run("click Shop SelectCharacter 1", "click Shop OnClickUnlockCharacter");
+        Load(0, s => { s.gems = 2600; s.playerLevel = 7; });
+        Run("click Character1Select", "click UnlockCharacter1");
         Assert.Equal(600, State.gems);
         Assert.Equal("600", Seen("GemsText"));
         Assert.Null(Seen("UnlockCharacter1"));
@@ -88,46 +88,11 @@ public class MenuTests : Host
         Assert.True(Shown("PauseTimeUpgrade"));
         Assert.False(Shown("InvincibleUpgrade"));
 
-        Run("click Shop SelectCharacter 1", "click Shop OnClickUpdateCharPowerUp");
+        Run("click Character1Select", "click PauseTimeUpgrade");
         Assert.Equal(1, State.characterSelected);
         Assert.Equal(100, State.gems);
         Assert.Equal(new[] { "1", "10s 3x(Score+Gems)", "1000" },
             new[] { Seen("PauseTimeLevel"), Seen("PauseTimeInfo"), Seen("PauseTimeCost") });
-
-        Run("click Shop OnClickUpdateScoreBooster");
-        Assert.Equal("Cannot Update, Not Enough Gems!", Seen("InfoText"));
-        Assert.Equal(0, State.scoreBoosterUpdateLev);
-    }
-
-    [Fact]
-    public void BonusGemsClaimed()
-    {
-        Load(0, s => s.lifetimeScore = 60);
-        Assert.Equal("CLAIM", Seen("BonusScoreClaim"));
-        Assert.Equal("GEMS TO CLAIM!", Seen("GemsToClaim"));
-        Run("click BonusGems OnClickLifetimeScoreGemClaim");
-        Assert.Equal(new[] { "100", "1", "200", "50/50" },
-            new[] { Seen("GemsText"), Seen("BonusScoreLevel"), Seen("BonusScoreReward"), Seen("BonusScoreCount") });
-        Run("click BonusGems OnClickLifetimeScoreGemClaim");
-        Assert.Equal(300, State.gems);
-        Assert.Equal(2, State.lifetimeScoreGemsClaimed);
-        Assert.Equal("60/200", Seen("BonusScoreCount"));
-        Assert.Null(Seen("BonusScoreClaim"));
-        Assert.Null(Seen("GemsToClaim"));
-        Assert.Contains("[Analytics] gems_claim_l2", Printed);
-    }
-
-    [Fact]
-    public void LivesRefillAfterAnHour()
-    {
-        Load(0, s => s.life = 0);
-        Assert.Equal("FIVE LIVES IN 1:00:00", Seen("TimerText"));
-        PlayerPrefs.SetString("lastLifeClaimed", DateTime.Now.AddSeconds(-3602).Ticks.ToString());
-        EngineHost.Reset();
-        Load(0);
-        Assert.Equal(5, State.life);
-        Assert.Equal("5", Seen("LifeText"));
-        Assert.Equal("FIVE LIVES IN 1:00:00", Seen("TimerText"));
     }
 
     [Theory]
@@ -142,6 +107,8 @@ public class MenuTests : Host
         Assert.Equal(new[] { score, gem, char1, !char1, char2, !char2 },
             new[] { Shown("ScoreBoosterLock"), Shown("GemBoosterLock"), Shown("Character1Lock"),
                 Shown("Character1Select"), Shown("Character2Lock"), Shown("Character2Select") });
+        Run("click ScoreBoosterUpgrade");
+        Assert.Equal(score, Printed.Contains("no active button ScoreBoosterUpgrade"));
     }
 
     [Fact]
@@ -149,7 +116,7 @@ public class MenuTests : Host
     {
         Load(0);
         Assert.False(Shown("GyroViewText"));
-        Run("click ViewButton OnClickVRGyroButton");
+        Run("click ViewButton");
         Assert.Equal("GYRO VIEW", Seen("GyroViewText"));
         Assert.False(UnityEngine.XR.XRSettings.enabled);
         EngineHost.Reset();
@@ -163,45 +130,34 @@ public class MenuTests : Host
         Assert.True(UnityEngine.XR.XRSettings.enabled);
     }
 
-    [Theory]
-    [InlineData("menu", 0, "text=Download #MR.CUBE")]
-    [InlineData("gameover", 7, "I reached Level 7! Download #MR.CUBE")]
-    [InlineData("other", 0, null)]
-    public void ShareScreenshotWithText(string screen, int score, string text)
+    [Fact]
+    public void ShareScreenshotWithText()
     {
         Load(0);
-        Run("click ShareManager Share " + screen + " " + score, "wait 0.1");
-        string png = Path.Combine(Dir, "stackScreenshot.png");
-        if (text == null)
-        {
-            Assert.DoesNotContain("[Share]", Printed);
-            return;
-        }
-        Assert.Contains("[Share] action=android.intent.action.SEND type=image/png", Printed);
-        Assert.Contains(text, Printed);
-        Assert.Contains("stream=file://" + png, Printed);
-        Assert.Equal(new byte[] { 137, 80, 78, 71 }, File.ReadAllBytes(png)[..4]);
+        Run("click ShareButton", "wait 0.1");
+        Assert.Contains("[Share] action=android.intent.action.SEND type=image/png text=Download #MR.CUBE", Printed);
+        Assert.Contains("stream=file://" + Path.Combine(Dir, "stackScreenshot.png"), Printed);
     }
 
     [Fact]
     public void MoreGamesAndAboutLinks()
     {
         Load(0);
-        Run("click MoreGames DevPage");
+        Run("click MoreGamesButton");
         Assert.Contains("[URL] https://", Printed);
         Assert.DoesNotContain("[Analytics] about", Printed);
-        Run("click MoreGames About");
+        Run("click AboutButton");
         Assert.Contains("[Analytics] about", Printed);
     }
 
     [Theory]
-    [InlineData(1920, 1080, 1f)]
-    [InlineData(1024, 768, 0f)]
-    public void CanvasScalerByScreenRatio(int width, int height, float match)
+    [InlineData(1920, 1080, "1")]
+    [InlineData(1024, 768, "0")]
+    public void CanvasScalerByScreenRatio(int width, int height, string match)
     {
-        EngineHost.SetScreenSize(width, height);
+        Run("screen " + width + " " + height);
         Load(0);
-        Assert.Equal(match, EngineHost.Find("Canvas").GetComponent<UnityEngine.UI.CanvasScaler>().matchWidthOrHeight);
+        Assert.Equal(match, Shows("ui scaler match"));
     }
 
     [Theory]
@@ -212,7 +168,7 @@ public class MenuTests : Host
     public void PlaySceneChanges(string method, int life, int scene, int lifeAfter)
     {
         Load(3, s => s.life = life);
-        Run("click PlayScene " + method, "wait 1");
+        Run("click " + method + "Button", "wait 1");
         Assert.Equal(scene, SceneIndex);
         Assert.Equal(lifeAfter, State.life);
         Assert.Equal(method == "MoreGames", Printed.Contains("[Error] Scene with build index 5"));

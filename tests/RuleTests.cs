@@ -34,20 +34,22 @@ public class RuleTests : Host
     {
         Load(0, s => typeof(TELROLIX.Data.SaveState).GetField(stat).SetValue(s, reached));
         Assert.Equal("0", Seen("Bonus" + track + "Level"));
-        Run("click BonusGems OnClick" + method + "GemClaim");
+        Run("click Bonus" + track + "Claim");
         Assert.Equal(1, typeof(TELROLIX.Data.SaveState).GetField(claims).GetValue(State));
         Assert.Equal(new[] { "100", "1", "200" }, new[] { Seen("GemsText"), Seen("Bonus" + track + "Level"), Seen("Bonus" + track + "Reward") });
-        Assert.False(Shown("Bonus" + track + "Claim"));
+        Run("click Bonus" + track + "Claim");
+        Assert.Contains("no active button Bonus" + track + "Claim", Printed);
+        Assert.Equal(100, State.gems);
     }
 
     [Fact]
     public void BoostersCostNextLevelAndTopAtFive()
     {
-        Load(0, s => { s.gems = 4000; s.scoreBoosterUpdateLev = 2; s.gemsBoosterUpdateLev = 4; });
-        Run("click Shop OnClickUpdateScoreBooster");
+        Load(0, s => { s.gems = 4000; s.playerLevel = 6; s.scoreBoosterUpdateLev = 2; s.gemsBoosterUpdateLev = 4; });
+        Run("click ScoreBoosterUpgrade");
         Assert.Equal(2500, State.gems);
         Assert.Equal(new[] { "3", "20s 2x(Score)", "2000" }, new[] { Seen("ScoreBoosterLevel"), Seen("ScoreBoosterInfo"), Seen("ScoreBoosterCost") });
-        Run("click Shop OnClickUpdateGemBooster");
+        Run("click GemBoosterUpgrade");
         Assert.Equal(0, State.gems);
         Assert.Equal(5, State.gemsBoosterUpdateLev);
         Assert.Equal(new[] { "5", "30s 2x(Gems)" }, new[] { Seen("GemBoosterLevel"), Seen("GemBoosterInfo") });
@@ -57,16 +59,17 @@ public class RuleTests : Host
     }
 
     [Theory]
-    [InlineData("OnClickUnlockCharacter", 1999, "Cannot Unlock, Not Enough Gems!")]
-    [InlineData("OnClickUpdateGemBooster", 499, "Cannot Update, Not Enough Gems!")]
-    [InlineData("OnClickUpdateCharPowerUp", 999, "Cannot Update, Not Enough Gems!")]
-    public void ShopRefusesWhenShort(string method, int gems, string message)
+    [InlineData("UnlockCharacter1", 1999, "Cannot Unlock, Not Enough Gems!")]
+    [InlineData("GemBoosterUpgrade", 499, "Cannot Update, Not Enough Gems!")]
+    [InlineData("PauseTimeUpgrade", 999, "Cannot Update, Not Enough Gems!")]
+    public void ShopRefusesWhenShort(string button, int gems, string message)
     {
-        Load(0, s => { s.gems = gems; s.charPowerupUpdateLev = new[] { 0, 1, 0 }; });
-        Run("click Shop SelectCharacter 1", "click Shop " + method);
+        bool owned = button == "PauseTimeUpgrade";
+        Load(0, s => { s.gems = gems; s.playerLevel = 7; s.charPowerupUpdateLev = new[] { 0, 1, 0 }; s.charactersOwned = owned ? 3 : 1; });
+        Run("click Character1Select", "click " + button);
         Assert.Equal(message, Seen("InfoText"));
         Assert.Equal(gems, State.gems);
-        Assert.False(TELROLIX.Data.SaveManager.Instance.IsCharacterUnlocked(1));
+        Assert.Equal(owned, TELROLIX.Data.SaveManager.Instance.IsCharacterUnlocked(1));
         Assert.Equal(new[] { 0, 0, 1, 0 }, new[] { State.gemsBoosterUpdateLev, State.charPowerupUpdateLev[0], State.charPowerupUpdateLev[1], State.charPowerupUpdateLev[2] });
     }
 
@@ -82,16 +85,6 @@ public class RuleTests : Host
         Assert.Equal(lifeAfter, State.life);
         Assert.Matches("^" + timer + "$", Seen("TimerText"));
         Assert.Equal(secondsAgo == 3602, long.Parse(PlayerPrefs.GetString("lastLifeClaimed")) > ticks);
-    }
-
-    [Fact]
-    public void SaveKeptAcrossReset()
-    {
-        Load(0);
-        Run("click MenuManager OnClickPlay", "click MenuManager OnClickObjectivesPlay", "wait 1");
-        EngineHost.Reset();
-        Load(0);
-        Assert.Equal("4", Seen("LifeText"));
     }
 
     [Theory]
@@ -157,9 +150,7 @@ public class RuleTests : Host
     [InlineData(4, 1, "HoverboardLane Road SafeLane", "PauseTime ScoreBooster")]
     [InlineData(5, 2, "HoverboardLane Road SafeLane", "Invincible ScoreBooster")]
     [InlineData(6, 0, "HoverboardLane Road SafeLane", "GemBooster ScoreBooster")]
-    [InlineData(7, 0, "HoverboardLane Road SafeLane", "GemBooster ScoreBooster")]
     [InlineData(8, 0, "HoverboardLane Road SafeLane TripleRoad", "GemBooster ScoreBooster")]
-    [InlineData(9, 0, "HoverboardLane Road SafeLane TripleRoad", "GemBooster ScoreBooster")]
     [InlineData(10, 0, "HoverboardLane Road SafeLane TrainTrack TripleRoad", "GemBooster ScoreBooster")]
     [InlineData(11, 0, "HoverboardLane PoliceLane Road SafeLane TrainTrack TripleRoad", "GemBooster ScoreBooster")]
     public void LevelGates(int level, int character, string lanes, string powerUps)

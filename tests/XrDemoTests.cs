@@ -10,19 +10,24 @@ public class XrDemoTests : Host
     public void ViewTogglesEvery5sWithDeviceName()
     {
         Load(4);
-        Assert.Equal("cardboard", Seen("DeviceText"));
+        Assert.Equal("on", Shows("xr view"));
         Run("wait 4.6");
-        Assert.Equal("cardboard", Seen("DeviceText"));
+        Assert.Equal("on", Shows("xr view"));
         Run("wait 0.5");
-        Assert.Equal("", Seen("DeviceText"));
-        Run("wait 5");
+        Assert.Equal("off", Shows("xr view"));
         Assert.Equal("cardboard", Seen("DeviceText"));
+        Run("wait 5");
+        Assert.Equal("on", Shows("xr view"));
     }
 
+    // A phone whose resting field is above the click threshold.
     [Fact]
     public void MagnetClickText()
     {
-        Load(4);
+        Scenes.RegisterAll();
+        EngineHost.SetCompassRawVector(new Vector3(0, 120, 0));
+        EngineHost.LoadScene(4);
+        Run("wait 1");
         Assert.Equal("Pull the magnet", Seen("MagnetText"));
         Run("magnet");
         Assert.Equal("MagnetClick", Seen("MagnetText"));
@@ -45,9 +50,7 @@ public class XrDemoTests : Host
     {
         Load(4);
         Run("axis Vertical 1", "wait 0.5", "axis Vertical 0", "axis Horizontal -0.5", "wait 0.5");
-        Vector3 p = EngineHost.Find("JoystickWalker").transform.position;
-        Assert.InRange(p.z, 5f, 5.2f);
-        Assert.InRange(p.x, 3f - 2.6f, 3f - 2.5f);
+        Assert.Equal("(0.42, 0.00, 5.17)", Shows("joystick walker"));
         Assert.Equal(0f, Z("Walker"));
     }
 

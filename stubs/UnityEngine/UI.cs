@@ -16,6 +16,7 @@ namespace UnityEngine.UI
 
     public class Button : Behaviour
     {
+        public UnityEngine.Events.UnityEvent onClick = new UnityEngine.Events.UnityEvent();
     }
 
     public class CanvasScaler : Behaviour

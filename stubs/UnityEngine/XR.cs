@@ -5,10 +5,10 @@ namespace UnityEngine.XR
 
     public static class XRSettings
     {
-        // The build starts with the cardboard device loaded and on.
+        // The build starts with the cardboard device loaded and on; it stays loaded while the XR view is off.
         public static bool enabled = true;
 
-        public static string loadedDeviceName { get { return enabled ? "cardboard" : ""; } }
+        public static string loadedDeviceName { get { return "cardboard"; } }
     }
 
     public static class InputTracking

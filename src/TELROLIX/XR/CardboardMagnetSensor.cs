@@ -4,7 +4,7 @@ namespace TELROLIX.XR
 {
     /// <summary>
     /// Detects a pull of the headset's magnet: a sudden jump of the magnetometer's field strength
-    /// above a baseline that follows the field slowly.
+    /// above a baseline that starts at the first reading and follows the field slowly.
     /// </summary>
     public static class CardboardMagnetSensor
     {
@@ -31,9 +31,12 @@ namespace TELROLIX.XR
         {
             if (detecting && Time.frameCount != lastFrame)
             {
+                bool first = lastFrame == -1;
                 lastFrame = Time.frameCount;
                 float strength = Input.compass.rawVector.magnitude;
-                if (strength - baseline > threshold)
+                if (first)
+                    baseline = strength;
+                else if (strength - baseline > threshold)
                 {
                     clicked = true;
                     // A magnet held down is one click.
