@@ -24,13 +24,13 @@ public class RuleTests : Host
     }
 
     [Theory]
-    [InlineData("Score", "LifetimeScore", "lifetimeScore", 10, "lifetimeScoreGemsClaimed")]
-    [InlineData("Gems", "GemsCollected", "gemsCollected", 5, "gemsCollectedGemsClaimed")]
-    [InlineData("Powerups", "PowerupsCollected", "powerupsCollected", 1, "powerupsCollectedGemsClaimed")]
-    [InlineData("Hops", "TotalHops", "totalHops", 10, "totalHopsGemsClaimed")]
-    [InlineData("Trains", "TrainCrossed", "trainsCrossed", 1, "trainsCrossedGemsClaimed")]
-    [InlineData("Hoverboards", "HoverboardCrossed", "hoverboardsCrossed", 1, "hoverboardCrossedGemsClaimed")]
-    public void EachBonusTrackClaims(string track, string method, string stat, int reached, string claims)
+    [InlineData("Score", "lifetimeScore", 10, "lifetimeScoreGemsClaimed")]
+    [InlineData("Gems", "gemsCollected", 5, "gemsCollectedGemsClaimed")]
+    [InlineData("Powerups", "powerupsCollected", 1, "powerupsCollectedGemsClaimed")]
+    [InlineData("Hops", "totalHops", 10, "totalHopsGemsClaimed")]
+    [InlineData("Trains", "trainsCrossed", 1, "trainsCrossedGemsClaimed")]
+    [InlineData("Hoverboards", "hoverboardsCrossed", 1, "hoverboardCrossedGemsClaimed")]
+    public void EachBonusTrackClaims(string track, string stat, int reached, string claims)
     {
         Load(0, s => typeof(TELROLIX.Data.SaveState).GetField(stat).SetValue(s, reached));
         Assert.Equal("0", Seen("Bonus" + track + "Level"));
