@@ -17,21 +17,88 @@ public class Analytics : MonoBehaviour
         UnityEngine.Analytics.AnalyticsEvent.Custom(eventName);
     }
 
-    public void UpdateAbout() { Send("about"); }
-    public void UpdateCareerPlay() { Send("career_play"); }
-    public void UpdateTimeAttackPlay() { Send("time_attack_play"); }
-    public void UpdateLeaderboard() { Send("leaderboard"); }
-    public void UpdateLevelComplete() { Send("level_complete"); }
-    public void UpdateLevelFailed() { Send("level_failed"); }
-    public void UpdateCharacterUnlocked2() { Send("character_unlocked_2"); }
-    public void UpdateCharacterUnlocked3() { Send("character_unlocked_3"); }
-    public void UpdateScoreBoosterUpdate() { Send("score_booster_update"); }
-    public void UpdateGemBoosterUpdate() { Send("gem_booster_update"); }
-    public void UpdatePauseTimeUpdate() { Send("pause_time_update"); }
-    public void UpdateInvincibleUpdate() { Send("invincible_update"); }
-    public void UpdateGemsClaimL1() { Send("gems_claim_l1"); }
-    public void UpdateGemsClaimL2() { Send("gems_claim_l2"); }
-    public void UpdateGemsClaimL3() { Send("gems_claim_l3"); }
-    public void UpdateGemsClaimL4() { Send("gems_claim_l4"); }
-    public void UpdateGemsClaimL5() { Send("gems_claim_l5"); }
+    public void UpdateAbout()
+    {
+        Send("about");
+    }
+
+    public void UpdateCareerPlay()
+    {
+        Send("career_play");
+    }
+
+    public void UpdateTimeAttackPlay()
+    {
+        Send("time_attack_play");
+    }
+
+    public void UpdateLeaderboard()
+    {
+        Send("leaderboard");
+    }
+
+    public void UpdateLevelComplete()
+    {
+        Send("level_complete");
+    }
+
+    public void UpdateLevelFailed()
+    {
+        Send("level_failed");
+    }
+
+    public void UpdateCharacterUnlocked2()
+    {
+        Send("character_unlocked_2");
+    }
+
+    public void UpdateCharacterUnlocked3()
+    {
+        Send("character_unlocked_3");
+    }
+
+    public void UpdateScoreBoosterUpdate()
+    {
+        Send("score_booster_update");
+    }
+
+    public void UpdateGemBoosterUpdate()
+    {
+        Send("gem_booster_update");
+    }
+
+    public void UpdatePauseTimeUpdate()
+    {
+        Send("pause_time_update");
+    }
+
+    public void UpdateInvincibleUpdate()
+    {
+        Send("invincible_update");
+    }
+
+    public void UpdateGemsClaimL1()
+    {
+        Send("gems_claim_l1");
+    }
+
+    public void UpdateGemsClaimL2()
+    {
+        Send("gems_claim_l2");
+    }
+
+    public void UpdateGemsClaimL3()
+    {
+        Send("gems_claim_l3");
+    }
+
+    public void UpdateGemsClaimL4()
+    {
+        Send("gems_claim_l4");
+    }
+
+    public void UpdateGemsClaimL5()
+    {
+        Send("gems_claim_l5");
+    }
 }

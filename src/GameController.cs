@@ -15,11 +15,15 @@ public class GameController : MonoBehaviour
     public AudioSource powerupSource;
     public float timeAttackLength = 60;
 
-    [HideInInspector] public bool readyToPlay;
-    [HideInInspector] public int score;
-    [HideInInspector] public float playTime;
+    [HideInInspector]
+    public bool readyToPlay;
+    [HideInInspector]
+    public int score;
+    [HideInInspector]
+    public float playTime;
     // Points (score and gems) earned at x2, x3 and x5.
-    [HideInInspector] public int bonusx2, bonusx3, bonusx5;
+    [HideInInspector]
+    public int bonusx2, bonusx3, bonusx5;
     bool timeUp;
 
     void Awake()
@@ -30,7 +34,7 @@ public class GameController : MonoBehaviour
     IEnumerator Start()
     {
         UpdateHUD();
-        // Play starts once the scene has faded in.
+        // Play starts a second in, after the scene's half-second fade-in.
         yield return new WaitForSeconds(1f);
         readyToPlay = true;
     }
@@ -104,6 +108,6 @@ public class GameController : MonoBehaviour
         scoreText.text = score.ToString();
         gemsText.text = SaveManager.Instance.state.gems.ToString();
         if (gameMode == GameMode.timeattack)
-            timeText.text = ((int)System.Math.Ceiling(timeAttackLength - playTime)).ToString();
+            timeText.text = Mathf.CeilToInt(timeAttackLength - playTime).ToString();
     }
 }

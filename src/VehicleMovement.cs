@@ -7,7 +7,7 @@ using UnityEngine;
 public class VehicleMovement : MonoBehaviour
 {
     // Units per second per speed point: at speed 1 a vehicle crosses the 36-unit road in 9 s.
-    public const float SpeedFactor = 4f;
+    const float SpeedFactor = 4f;
 
     public float speed = 1;
     public float OnTime = 10;

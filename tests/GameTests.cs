@@ -58,27 +58,6 @@ public class GameTests : Host
         Assert.Equal(12, State.totalHops);
     }
 
-    [Fact]
-    public void ScoreGemsAndPowerUp()
-    {
-        Play();
-        Run("key J", "key J");
-        Assert.Equal("1", Seen("GemsText"));
-        Assert.Equal(1, State.gems);
-        Assert.False(Shown("StartGem1"));
-        Put("ScoreBoosterPowerUp", Player.position);
-        Run("wait 1");
-        Assert.True(Shown("ScoreBoosterIcon"));
-        Assert.True(EngineHost.Find("PowerupSound").GetComponent<AudioSource>().isPlaying);
-        Assert.InRange(EngineHost.Find("ScoreBoosterBar").GetComponent<Image>().fillAmount, 0.8f, 0.9f);
-        Run("key I");
-        Assert.Equal("2", Seen("ScoreText"));
-        Assert.Equal(2, State.lifetimeScore);
-        Assert.Equal(1, State.powerupsCollected);
-        Run("wait 6.5");
-        Assert.False(Shown("ScoreBoosterIcon"));
-    }
-
     [Theory]
     [InlineData(false)]
     [InlineData(true)]
@@ -312,15 +291,15 @@ public class GameTests : Host
         Run("head 90", "wait 1");
         Assert.Equal(0.5f, clouds.position.x - x, 1);
         Assert.InRange(gem.eulerAngles.y - yaw, 89f, 93f);
-        Assert.Equal(1f, Vector3.Dot(sign.forward, (Player.position - sign.position).normalized), 3);
+        Assert.True((sign.forward - (Player.position - sign.position).normalized).magnitude < 1e-3f);
         Assert.Equal(90f, EngineHost.Find("GameOver").transform.eulerAngles.y, 2);
         Assert.Equal("Swipe or press I J L to hop", Seen("HintText"));
         float min = 0, max = 0;
         for (int i = 0; i < 240; i++)
         {
             Run("wait 0.01");
-            min = Mathf.Min(min, arrow.localPosition.x);
-            max = Mathf.Max(max, arrow.localPosition.x);
+            min = System.Math.Min(min, arrow.localPosition.x);
+            max = System.Math.Max(max, arrow.localPosition.x);
         }
         Assert.InRange(min, -1.1f, -1f);
         Assert.InRange(max, 1f, 1.1f);

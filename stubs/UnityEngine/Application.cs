@@ -41,7 +41,6 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static void Log(object message) { Console.WriteLine("[Log] " + message); }
         public static void LogError(object message) { Console.WriteLine("[Error] " + message); }
     }
 }

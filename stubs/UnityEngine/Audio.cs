@@ -1,4 +1,4 @@
-// Stand-in for the game engine: sound (silent; sources only keep their state).
+// Stand-in for the game engine: sound (silent).
 namespace UnityEngine
 {
     public class AudioClip : Object
@@ -8,11 +8,9 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        bool playing;
 
-        public bool isPlaying { get { return playing; } }
-        public void Play() { playing = true; }
-        public void Stop() { playing = false; }
+        public void Play() { }
+        public void Stop() { }
     }
 }
 

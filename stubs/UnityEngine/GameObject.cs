@@ -13,8 +13,6 @@ namespace UnityEngine
         public Transform transform { get; private set; }
         public GameObject gameObject { get { return this; } }
 
-        public GameObject() : this("New Game Object") { }
-
         // Joins the current scene, active.
         public GameObject(string name)
         {

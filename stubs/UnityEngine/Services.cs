@@ -52,7 +52,7 @@ namespace UnityEngine.Analytics
 {
     public static class AnalyticsEvent
     {
-        public static void Custom(string customEventName, IDictionary<string, object> eventData = null)
+        public static void Custom(string customEventName)
         {
             Console.WriteLine("[Analytics] " + customEventName);
         }
