@@ -20,15 +20,17 @@ public class XrDemoTests : Host
         Assert.Equal("on", Shows("xr view"));
     }
 
-    // A phone whose resting field is above the click threshold.
+    // A phone whose resting field starts above the click threshold, then settles.
     [Fact]
     public void MagnetClickText()
     {
         Scenes.RegisterAll();
-        EngineHost.SetCompassRawVector(new Vector3(0, 120, 0));
+        EngineHost.SetCompassRawVector(new Vector3(0, 300, 0));
         EngineHost.LoadScene(4);
         Run("wait 1");
         Assert.Equal("Pull the magnet", Seen("MagnetText"));
+        EngineHost.SetCompassRawVector(Commands.RestField);
+        Run("wait 0.1");
         Run("magnet");
         Assert.Equal("MagnetClick", Seen("MagnetText"));
     }
