@@ -86,6 +86,8 @@ public class PlayerMovement : MonoBehaviour
             if (!dead)
             {
                 transform.parent = null;
+                onPlank = false;
+                reversed = false;
                 dead = true;
                 sfxSource.clip = gameOverClip;
                 sfxSource.Play();

@@ -132,6 +132,12 @@ public class GameTests : Host
         Assert.True(Dead);
         Assert.Null(Player.parent);
         Assert.True(Mathf.Abs(Player.position.x) > 5);
+        // A continue leaves the board behind: hops go the way pressed, and water drowns again.
+        Run("wait 2.5", "click ContinueButton", "key J");
+        At(-1, 5);
+        Run("key I");
+        At(-1, 6);
+        Assert.False(PlayerMovement.instance.onPlank);
     }
 
     [Fact]
