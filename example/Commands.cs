@@ -60,7 +60,7 @@ public static class Commands
                 EngineHost.SetScreenSize(int.Parse(w[1]), int.Parse(w[2]));
                 return true;
             case "click" when n == 2:
-                Click(w[1]);
+                EngineHost.Frame(() => Click(w[1]));
                 return true;
             case "show" when n == 1:
                 Show();
@@ -93,7 +93,7 @@ public static class Commands
         EngineHost.Frame();
     }
 
-    // A press of a shown button that no overlay covers: its onClick, then a frame.
+    // A press, within a frame after its Starts, of a shown button that no overlay covers: its onClick.
     static void Click(string name)
     {
         GameObject go = EngineHost.Find(name);
@@ -111,7 +111,6 @@ public static class Commands
         {
             Debug.LogError(e.GetType().Name + ": " + e.Message + " (" + name + ")");
         }
-        EngineHost.Frame();
     }
 
     // What the screen would show: the scene, every visible text, the UI scaler's match, the XR view

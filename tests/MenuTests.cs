@@ -44,6 +44,10 @@ public class MenuTests : Host
     public void StartChallengeSpendsLife(int life, bool unlimited, int scene, int lifeAfter)
     {
         Load(0, s => { s.life = life; s.unlimitedLife = unlimited; });
+        // The menu's Start hides the objectives panel, so a press right after the load is refused.
+        EngineHost.LoadScene(0);
+        Run("click ObjectivesPlay");
+        Assert.Contains("no active button ObjectivesPlay", Printed);
         Run("click PlayButton", "click ObjectivesPlay", "wait 1");
         Assert.Equal(scene, SceneIndex);
         Assert.Equal(lifeAfter, State.life);

@@ -93,8 +93,8 @@ namespace UnityEngine
                 UpdateState(b);
         }
 
-        // One frame: Starts, Updates, Invokes, coroutines, triggers, destroys, scene load, input.
-        public static void Frame()
+        // One frame: Starts, the host's press (as the engine handles a click), Updates, Invokes, coroutines, triggers, destroys, scene load, input.
+        public static void Frame(Action press = null)
         {
             Time.frameCount++;
             Time.deltaTime = FrameStep * Time.timeScale;
@@ -106,6 +106,7 @@ namespace UnityEngine
                     if (Call(b, "Start") is IEnumerator routine)
                         b.StartCoroutine(routine);
                 }
+            press?.Invoke();
             foreach (MonoBehaviour b in behaviours.ToArray())
                 if (b.started && b.live && !b.Dying)
                     Call(b, "Update");
