@@ -10,14 +10,14 @@ public class ArrowEffect : MonoBehaviour
 	public GameObject[] objsToDisableOnBackward;
 
 	/// <summary>
-	/// An object enabled while heading backward flips speed here, so the sign of speed always
-	/// matches the direction.
+	/// An object enabled while heading backward makes speed negative here, so the sign of speed
+	/// always matches the direction.
 	/// </summary>
 	void OnEnable()
 	{
 		if (!towards) 
 		{
-			speed = -speed;
+			speed = -Mathf.Abs(speed);
 			DisableObjs ();
 		}
 	}

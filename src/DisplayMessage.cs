@@ -26,8 +26,8 @@ public class DisplayMessage : MonoBehaviour
 
     public void ShowMsg(string s)
     {
-        // Each call starts its own coroutine. If messages overlap, an earlier timer can hide a
-        // later message before its three seconds are up.
+        // A new message stops the earlier timer, so it shows for its own three seconds.
+        StopAllCoroutines();
         StartCoroutine(Display(s));
     }
 

@@ -387,12 +387,12 @@ public class GameOver : MonoBehaviour
 	//On game over in time attack mode
 	public void OnTimeAttackGameOver()
 	{
-		// Time attack always uses the first three rows, one per bonus kind, so taskTexts and
-		// taskStatus need at least 3 entries.
+		// Time attack always uses the first three rows, one per bonus kind, and hides the rest, so
+		// taskTexts and taskStatus need at least 3 entries.
 		for(int i=0; i<taskTexts.Length; i++)
-			taskTexts [i].enabled = true;
+			taskTexts [i].enabled = i < 3;
 		for(int i=0; i<taskStatus.Length; i++)
-			taskStatus [i].enabled = true;
+			taskStatus [i].enabled = i < 3;
 
 		if (GameController.instance.bonusx2 != 0) 
 		{

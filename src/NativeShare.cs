@@ -7,11 +7,12 @@ public class NativeShare : MonoBehaviour
     public static Texture2D screenshotTex;
 
     /// <summary>
-    /// Captures the current screen, writes it as a PNG, then hands the file to the Android share
-    /// sheet. Run as a coroutine so the save-wait loop can yield between frames.
+    /// Captures the screen at the end of the frame, writes it as a PNG, then hands the file to the
+    /// Android share sheet. Run as a coroutine so the save-wait loop can yield between frames.
     /// </summary>
     public static IEnumerator ShareScreenshotWithText(string text)
     {
+        yield return new WaitForEndOfFrame();
         TakeScreenshot();
         SaveScreenshotAsFile();
         //Wait untile screenshot is saved

@@ -392,7 +392,7 @@ public class PlayerMovement : MonoBehaviour
             onPlank = true;
         }
         yield return new WaitForSeconds(0.1f);
-        if (other.CompareTag("Water") && !onPlank)
+        if (other.CompareTag("Water") && !onPlank && !dead)
         {
             transform.localPosition += Vector3.down * 0.5f;
             StartCoroutine(Dead());
@@ -470,7 +470,7 @@ public class PlayerMovement : MonoBehaviour
 	/// </summary>
 	public void MoveLeft()
     {
-        if (!LeftBoundary())
+        if (!(reversed ? RightBoundary() : LeftBoundary()))
         {
             if (!reversed)
             {
@@ -494,7 +494,7 @@ public class PlayerMovement : MonoBehaviour
 
     public void MoveRight()
     {
-        if (!RightBoundary())
+        if (!(reversed ? LeftBoundary() : RightBoundary()))
         {
             if (!reversed)
             {

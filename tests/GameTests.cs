@@ -310,5 +310,13 @@ public class GameTests : Host
         Assert.InRange(min, -1.1f, -1f);
         Assert.InRange(max, 1f, 1.1f);
         Assert.Null(Seen("HintText"));
+        // Switched off and on while heading back, the arrow still turns at its start.
+        ArrowEffect effect = arrow.GetComponent<ArrowEffect>();
+        while (effect.towards)
+            Run("wait 0.01");
+        arrow.gameObject.SetActive(false);
+        arrow.gameObject.SetActive(true);
+        Run("wait 1.1");
+        Assert.True(effect.towards);
     }
 }

@@ -53,6 +53,8 @@ namespace UnityEngine
             return c;
         }
 
+        public void StopAllCoroutines() { EngineHost.StopCoroutines(this); }
+
         // Calls the named method (private too) after the delay in scaled time, even on an inactive object.
         public void Invoke(string methodName, float time)
         {

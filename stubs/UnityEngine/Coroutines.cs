@@ -12,6 +12,9 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
+    // Resumes at the end of the frame, once the screen is drawn.
+    public sealed class WaitForEndOfFrame : YieldInstruction { }
+
     // A running coroutine; yielding it waits until it ends.
     public sealed class Coroutine : YieldInstruction
     {
@@ -20,6 +23,7 @@ namespace UnityEngine
         internal Coroutine waitFor;
         internal int frame;
         internal double until;
+        internal bool endOfFrame;
         internal bool done;
     }
 }

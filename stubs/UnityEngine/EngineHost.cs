@@ -28,6 +28,8 @@ namespace UnityEngine
         static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
         internal static int pendingLoad = -1;
         static bool building;
+        // True while the frame's drawing is done, when WaitForEndOfFrame resumes.
+        internal static bool endOfFrame;
 
         public static int ActiveSceneIndex { get; private set; } = -1;
         public static string ActiveSceneName { get; private set; } = "";
@@ -49,6 +51,7 @@ namespace UnityEngine
             toDestroy.Clear();
             scenes.Clear();
             Collider.ResetTriggers();
+            Rigidbody.moved.Clear();
             pendingLoad = ActiveSceneIndex = -1;
             ActiveSceneName = "";
             building = false;
@@ -93,7 +96,7 @@ namespace UnityEngine
                 UpdateState(b);
         }
 
-        // One frame: Starts, the host's press (as the engine handles a click), Updates, Invokes, coroutines, triggers, destroys, scene load, input.
+        // One frame: Starts, the host's press (as the engine handles a click), Updates, Invokes, coroutines, physics, destroys, end of frame, scene load, input.
         public static void Frame(Action press = null)
         {
             Time.frameCount++;
@@ -114,8 +117,9 @@ namespace UnityEngine
                 if (invokes.Remove(i) && !i.target.Dying)
                     Call(i.target, i.method);
             foreach (Coroutine c in coroutines.ToArray())
-                if (!c.done && !c.owner.Dying && (c.waitFor != null ? c.waitFor.done : Time.frameCount > c.frame && Time.timeExact + 1e-6 >= c.until))
+                if (!c.done && !c.owner.Dying && !c.endOfFrame && (c.waitFor != null ? c.waitFor.done : Time.frameCount > c.frame && Time.timeExact + 1e-6 >= c.until))
                     Step(c);
+            Rigidbody.Simulate();
             Collider.CheckTriggers();
             foreach (Object o in toDestroy.ToArray())
                 if (o is GameObject go)
@@ -124,6 +128,11 @@ namespace UnityEngine
                     DestroyComponent(c);
             toDestroy.Clear();
             Sweep();
+            endOfFrame = true;
+            foreach (Coroutine c in coroutines.ToArray())
+                if (c.endOfFrame && !c.done && !c.owner.Dying)
+                    Step(c);
+            endOfFrame = false;
             if (pendingLoad >= 0)
             {
                 int i = pendingLoad;
@@ -202,6 +211,7 @@ namespace UnityEngine
             object y = c.routine.Current;
             c.frame = Time.frameCount;
             c.waitFor = y as Coroutine;
+            c.endOfFrame = y is WaitForEndOfFrame;
             c.until = y is WaitForSeconds w ? Time.timeExact + w.seconds : 0;
         }
 

@@ -81,7 +81,23 @@ namespace UnityEngine
 
     public class Rigidbody : Component
     {
-        // Moves at once (no physics simulation here).
-        public void MovePosition(Vector3 position) { transform.position = position; }
+        internal static readonly List<Rigidbody> moved = new List<Rigidbody>();
+        Vector3 target;
+
+        // Moves at the frame's physics step, as in the engine: a later call in the frame replaces the target.
+        public void MovePosition(Vector3 position)
+        {
+            if (!moved.Contains(this))
+                moved.Add(this);
+            target = position;
+        }
+
+        internal static void Simulate()
+        {
+            foreach (Rigidbody b in moved)
+                if (!b.destroyed)
+                    b.transform.position = b.target;
+            moved.Clear();
+        }
     }
 }

@@ -36,8 +36,11 @@ namespace UnityEngine
         }
 
         // Copies from the screen, which is a blank placeholder here (no renderer): the area turns plain black.
+        // As in the engine, the screen is whole only at the end of the frame.
         public void ReadPixels(Rect source, int destX, int destY)
         {
+            if (!EngineHost.endOfFrame)
+                Debug.LogError("ReadPixels was called to read pixels from system frame buffer, while not inside drawing frame.");
             for (int y = destY; y < Math.Min(height, destY + (int)source.height); y++)
                 for (int x = destX; x < Math.Min(width, destX + (int)source.width); x++)
                 {

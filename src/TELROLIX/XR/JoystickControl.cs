@@ -20,8 +20,8 @@ namespace TELROLIX.XR {
         void Update()
         {
             // Full stick deflection gives 10 units per second; half gives 5.
-            rigidBody.MovePosition(transform.position + head.transform.forward * JoystickInput.GetJoystickAxis(JoystickInput.Axis.Vertical1) * speed * Time.deltaTime);
-            rigidBody.MovePosition(transform.position + head.transform.right * JoystickInput.GetJoystickAxis(JoystickInput.Axis.Horizontal1) * speed * Time.deltaTime);
+            rigidBody.MovePosition(transform.position + head.transform.forward * JoystickInput.GetJoystickAxis(JoystickInput.Axis.Vertical1) * speed * Time.deltaTime
+                + head.transform.right * JoystickInput.GetJoystickAxis(JoystickInput.Axis.Horizontal1) * speed * Time.deltaTime);
 
             if (JoystickInput.GetJoystickButtonDown(JoystickInput.Button.A))
             {
