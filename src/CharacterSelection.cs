@@ -185,7 +185,7 @@ public class CharacterSelection : MonoBehaviour
             if (TELROLIX.Data.SaveManager.Instance.state.scoreBoosterUpdateLev == i)
             {
                 scoreBoosterUpdateLevText.text = i.ToString();
-                scoreBoosterUpdateFillImg.fillAmount = (float)i / 5.0f;
+                scoreBoosterUpdateFillImg.fillAmount = i / 5.0f;
                 scoreBoosterUpdateCostText.text = updateCost[i + 1].ToString();
                 scoreBoosterUpdateInfoText.text = powerUpTimeLane[i].ToString() + "s 2x(Score)";
                 scoreBoosterUpdateButton.SetActive(true);
@@ -204,7 +204,7 @@ public class CharacterSelection : MonoBehaviour
             if (TELROLIX.Data.SaveManager.Instance.state.gemsBoosterUpdateLev == i)
             {
                 gemBoosterUpdateLevText.text = i.ToString();
-                gemBoosterUpdateFillImg.fillAmount = (float)i / 5.0f;
+                gemBoosterUpdateFillImg.fillAmount = i / 5.0f;
                 gemBoosterUpdateCostText.text = updateCost[i + 1].ToString();
                 gemBoosterUpdateInfoText.text = powerUpTimeLane[i].ToString() + "s 2x(Gems)";
                 gemBoosterUpdateButton.SetActive(true);
@@ -240,7 +240,7 @@ public class CharacterSelection : MonoBehaviour
                 if (TELROLIX.Data.SaveManager.Instance.state.charPowerupUpdateLev[i] == j)
                 {
                     updateLevTexts[i].text = j.ToString();
-                    updateFillImgs[i].fillAmount = (float)j / 5.0f;
+                    updateFillImgs[i].fillAmount = j / 5.0f;
                     updateCostTexts[i].text = updateCost[j + 1].ToString();
                     updateInfoTexts[i].text = powerUpTimeLane[j].ToString() + "s";
                     if (i == 1)

@@ -68,7 +68,7 @@ public class LifeManager : MonoBehaviour
             // For example, 1000 elapsed seconds leave 2600, which is shown as "0:43:20".
             ulong diff = ((ulong)System.DateTime.Now.Ticks - lastGiftClaimed);
             ulong m = diff / TimeSpan.TicksPerSecond;
-            float secondsLeft = (float)(secsToWaitForGift - (float)m);
+            float secondsLeft = secsToWaitForGift - m;
             string r = "";
             //Hr
             r += ((int)secondsLeft / 3600).ToString() + ":";
@@ -90,7 +90,7 @@ public class LifeManager : MonoBehaviour
     {
         ulong diff = ((ulong)System.DateTime.Now.Ticks - lastGiftClaimed);
         ulong m = diff / TimeSpan.TicksPerSecond;
-        float secondsLeft = (float)(secsToWaitForGift - (float)m);
+        float secondsLeft = secsToWaitForGift - m;
         if (secondsLeft < 0)
         {
             return true;

@@ -13,11 +13,11 @@ public class Rotator : MonoBehaviour
     {
         if (!useUnscaledTime)
         {
-            transform.Rotate(new Vector3(axisSpeed.x, axisSpeed.y, axisSpeed.z) * Time.deltaTime);
+            transform.Rotate(axisSpeed * Time.deltaTime);
         }
         else
         {
-            transform.Rotate(new Vector3(axisSpeed.x, axisSpeed.y, axisSpeed.z) * Time.unscaledDeltaTime);
+            transform.Rotate(axisSpeed * Time.unscaledDeltaTime);
         }
     }
 }

@@ -48,7 +48,7 @@ public class SpawnPlank : MonoBehaviour
         for (int x = 0; x < poolAmount; x++)
         {
             // Pooling 20 inactive copies up front avoids instantiating during play.
-            GameObject plank = (GameObject)Instantiate(planks[selectPlankNo]);
+            GameObject plank = Instantiate(planks[selectPlankNo]);
 
             plank.transform.SetParent(transform);
             plank.SetActive(false);

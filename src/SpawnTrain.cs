@@ -64,7 +64,7 @@ public class SpawnTrain : MonoBehaviour
         for (int x = 0; x < poolAmount; x++)
         {
             // Each of the two pooled trains may come from a different prefab.
-            GameObject vehicle = (GameObject)Instantiate(myVehicles[Random.Range(0,myVehicles.Length)]);
+            GameObject vehicle = Instantiate(myVehicles[Random.Range(0,myVehicles.Length)]);
 
             vehicle.transform.SetParent(transform);
             vehicle.SetActive(false);

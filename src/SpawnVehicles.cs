@@ -62,7 +62,7 @@ public class SpawnVehicles : MonoBehaviour
         //Add to pool
         for (int x = 0; x < poolAmount; x++)
         {
-            GameObject vehicle = (GameObject)Instantiate(myVehicles[selectVehicleNo]);
+            GameObject vehicle = Instantiate(myVehicles[selectVehicleNo]);
 
             vehicle.transform.SetParent(transform);
             vehicle.SetActive(false);

@@ -17,7 +17,7 @@ namespace TELROLIX.UI
 
 		private void Start () 
 		{
-			thisScreenRatio = (float) Screen.width / (float) Screen.height;
+			thisScreenRatio = (float) Screen.width / Screen.height;
 
 			if (thisScreenRatio >= refScreenRatio)
 				GetComponent<UnityEngine.UI.CanvasScaler> ().matchWidthOrHeight = matchHeight;

@@ -35,7 +35,7 @@ namespace TELROLIX.XR
             {
                 if (head.transform.eulerAngles.x <= 355f)
                 {
-                    rigidBody.MovePosition(transform.position + head.transform.forward * -speed * Time.deltaTime * 1);
+                    rigidBody.MovePosition(transform.position + head.transform.forward * -speed * Time.deltaTime);
                 }
             }
         }

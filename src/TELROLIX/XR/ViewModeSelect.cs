@@ -81,7 +81,7 @@ namespace TELROLIX.XR
             else if (SaveManager.Instance.state.useGyro && SaveManager.Instance.state.vrModeOn)
             {
                 OnSelectVRMode();
-            };
+            }
         }
 
         public void OnSelectGyroMode()
