@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The game's jobs (build index 1 challenges, 2 time attack).
+// The game scenes (build index 1 challenges, 2 time attack).
 public class GameTests : Host
 {
     [Fact]

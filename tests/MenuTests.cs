@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// The menu's jobs (build index 0) and the splash before it (3).
+// The menu (build index 0) and the splash before it (3).
 public class MenuTests : Host
 {
     [Fact]

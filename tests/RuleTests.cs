@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The rules and branches the jobs rest on.
+// The rules and branches the game rests on.
 public class RuleTests : Host
 {
     static readonly string[] PowerUps = { "ScoreBooster", "GemBooster", "PauseTime", "Invincible" };

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// The XR demo's jobs (build index 4).
+// The XR demo (build index 4).
 public class XrDemoTests : Host
 {
     static float Z(string name) { return EngineHost.Find(name).transform.position.z; }
